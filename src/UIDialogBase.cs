@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Dialog whose buttons send their events to the owning screen when uiOwer is set, and to the
+/// dialog's own handlers otherwise.
+/// </summary>
+public class UIDialogBase : UIBase
+{
+    public UIBase uiOwer;
+
+    protected override void registerButtonEvent(MyButton bt)
+    {
+        if (uiOwer != null)
+        {
+            bt.registerButtonDownEvent(uiOwer.onButtonDown);
+            bt.registerButtonUpEvent(uiOwer.onButtonUp);
+            bt.registerButtonClickEvent(uiOwer.onButtonClick);
+        }
+        else
+        {
+            bt.registerButtonDownEvent(onButtonDown);
+            bt.registerButtonUpEvent(onButtonUp);
+            bt.registerButtonClickEvent(onButtonClick);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the exit dialog's scene references. Each anchor pair gives the positions with an ad (1)
+/// and without an ad (2).
+/// </summary>
+public class UIExitGameDialogGetter : MonoBehaviour
+{
+    public MyButton btOk;
+    public MyButton btCancel;
+    public MyButton btMoregames;
+    public GUITexture imgNoAdsFrame;
+    public Transform title;
+    public Transform posTitle1;
+    public Transform posTitle2;
+    public Transform bottom;
+    public Transform posBottom1;
+    public Transform posBottom2;
+
+     
+}
