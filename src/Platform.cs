@@ -379,7 +379,7 @@ public class Platform : MonoBehaviour {
 
     public static int getDailyBonusDay()
     {
-        return 1;
+        return instance.nextBonusDayNumber;
     }
 
     public static void init()

@@ -47,6 +47,7 @@ public class UIChapter : UIBase
         AddBtnDelegateEvent(uiGetter.btnFreeCash, OnClick);
         AddBtnDelegateEvent(uiGetter.btNextChapter, OnClick);
         AddBtnDelegateEvent(uiGetter.bkbutton,OnClick);
+        AddBtnDelegateEvent(uiGetter.btBack, OnClick);
         for (int i = 0; i < uiGetter.missionItems.Length; i++)
         {
             AddBtnDelegateEvent(uiGetter.missionItems[i].btMission, OnClick);
@@ -62,6 +63,7 @@ public class UIChapter : UIBase
         RemoveBtnDelegateEvent(uiGetter.btLastChapter, OnClick);
         RemoveBtnDelegateEvent(uiGetter.btNextChapter, OnClick);
         RemoveBtnDelegateEvent(uiGetter.bkbutton , OnClick);
+        RemoveBtnDelegateEvent(uiGetter.btBack, OnClick);
         for (int i = 0; i < uiGetter.missionItems.Length; i++)
         {
             RemoveBtnDelegateEvent(uiGetter.missionItems[i].btMission, OnClick);

@@ -1,0 +1,7 @@
+public enum CarDirection
+{
+    FRONT,
+    BACK,
+    LEFT,
+    RIGHT
+}

@@ -1,0 +1,5 @@
+public enum FeatureViewPosType
+{
+    TOP,
+    BOTTOM
+}
