@@ -22,6 +22,7 @@ public class PlayAnimationWhenPause : MonoBehaviour {
 	
 	void Awake ()
 	{
+		lastRealTime = Time.realtimeSinceStartup;
 		if (_instance != null) {
 			Debug.LogError ("PlayAnimationWhenPause should be singleton");
 		} else {
@@ -105,6 +106,8 @@ public class PlayAnimationWhenPause : MonoBehaviour {
 	
 	void OnDestroy ()
 	{
-		_instance = null;
+		if (_instance == this) {
+			_instance = null;
+		}
 	}
 }

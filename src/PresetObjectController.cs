@@ -29,7 +29,7 @@ public class PresetObjectController : MonoInstance<PresetObjectController> {
             if (countList[i] > 0)
             {
                 presetList[i].createPresets(countList[i]);
-                typeCount++;
+                typeCount += presetList[i].currentRemainCount > 0 ? 1 : 0;
             }
         }
 

@@ -61,6 +61,7 @@ public class UIChapter : UIBase
     private void OnDisable()
     {
         RemoveBtnDelegateEvent(uiGetter.btLastChapter, OnClick);
+        RemoveBtnDelegateEvent(uiGetter.btnFreeCash, OnClick);
         RemoveBtnDelegateEvent(uiGetter.btNextChapter, OnClick);
         RemoveBtnDelegateEvent(uiGetter.bkbutton , OnClick);
         RemoveBtnDelegateEvent(uiGetter.btBack, OnClick);
@@ -78,7 +79,10 @@ public class UIChapter : UIBase
         {
             RemoveBtnDelegateEvent(uiGetter.missionItems[i].btMission, OnClick);
         }
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     /// <summary>

@@ -65,7 +65,10 @@ public class UIDailyBonus : UIBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     private void setBonusDayPos(Transform posHolder, GameObject ojDayContanier)

@@ -63,7 +63,10 @@ public class UIExitGameDialog : UIDialogBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     /// <summary>

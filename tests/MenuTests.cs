@@ -73,6 +73,9 @@ public class MenuTests : GameTest
     {
         startMenuWithoutBonus();
         UIChapterGetter map = UIChapter.instance.uiGetter;
+        UIChapter.instance.gameObject.SetActive(false);
+        UIChapter.instance.gameObject.SetActive(true);
+        Assert.Single(UIEventListener.Get(map.btnFreeCash).onClick.GetInvocationList());
         click("btnFreeCash");
         Assert.Equal(1000, GameData.money);
         Assert.Equal(1000, PlayerPrefs.GetInt("money", 0));
