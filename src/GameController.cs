@@ -40,9 +40,9 @@ public class GameController
         7, 2, 5, 3, 4, 0, 7, 3, 6, 1, 5, 3, 6, 0, 7, 2, 4, 1, 5, 3, 
         4, 1, 7, 3, 5, 2, 6, 0, 7, 3, 5, 2, 6, 0, 7, 3, 4, 1, 5, 2
      };
-    public static int[] chapterUnlockNeedStarCount = new int[] { 0, 10, 0x17, 0x34, 0x41, 0x59, 0x61, 100 };
+    public static int[] chapterUnlockNeedStarCount = new int[] { 0, 10, 23, 52, 65, 89, 97, 100 };
     private static int currentMission;
-    public static int[] dailyBonusMoneyList = new int[] { 0xbb8, 0x1770, 0x2328, 0x2ed0, 0x3a98 };
+    public static int[] dailyBonusMoneyList = new int[] { 3000, 6000, 9000, 11984, 15000 };
     public static string endGameUnlockHint = string.Empty;
     public static string endGameUnlockHint_Car = "New Vehicle Unlocked!";
     public static string endGameUnlockHint_Gun = "New Machine Gun Unlocked!";
@@ -77,11 +77,11 @@ public class GameController
     public static bool isResult3stars = true;
     public static bool isSaveData = true;
     public static int[,] itemBuyCountList = new int[,] { { 5, 10, 20 }, { 5, 10, 20 }, { 5, 10, 20 } };
-    public static int[,] itemPriceList = new int[,] { { 0x4e20, 0x9470, 0x11940 }, { 0x4650, 0x8598, 0xfd20 }, { 0x2ee0, 0x5910, 0xa8c0 } };
+    public static int[,] itemPriceList = new int[,] { { 20000, 38000, 72000 }, { 18000, 34200, 64800 }, { 12000, 22800, 43200 } };
     public static int limitedTimeOfferIndex;
     public static int[,] limitedTimeOfferItemCountList = new int[,] { { 45, 50, 75 } };
     public static int[,] limitedTimeOfferItemPriceList = new int[,] { { 108000, 108000, 108000 } };
-    public static int[,] limitedTimeOfferItemPriceList_Old = new int[,] { { 0x2bf20, 0x2bf20, 0x2bf20 } };
+    public static int[,] limitedTimeOfferItemPriceList_Old = new int[,] { { 180000, 180000, 180000 } };
     public static int[] limitedTimeOfferShowMissionList = new int[] { 4 };
     public static int mainMenuOutMode;
     public static int[] missionBonusList = new int[] { 
@@ -99,7 +99,7 @@ public class GameController
      };
     public static int nextLevel;
     public static OnBuyMoney onBuyMoney;
-    public static int[] rateHintMissionList = new int[] { 2, 11, 0x11, 0x19, 0x23 };
+    public static int[] rateHintMissionList = new int[] { 2, 11, 17, 25, 35 };
     public static int[] rocketMissionLockList = new int[] { 1, 14, 24, 34, 48 };
     public static string[] rocketNameList = new string[] { "Rocket Launcher", "Flamethrower", "Tesla Coil", "Laser Cleaver", "Shockwaver" };
     public static int[] rocketPowerStars = new int[] { 1, 3, 2, 5, 4 };
@@ -264,7 +264,7 @@ public class GameController
 
     public static int getSaveMePrice(int hasSaveMeCount)
     {
-        return (0x2710 + (hasSaveMeCount * 0x1388));
+        return (10000 + (hasSaveMeCount * 5000));
     }
 
     public static int getUnlockedMission()
@@ -316,7 +316,7 @@ public class GameController
 
     public static bool isFinnalMission()
     {
-        return (currentMission >= 0x4f);
+        return (currentMission >= 79);
     }
 
     public static bool isHandLandItemUnlocked()
@@ -436,14 +436,14 @@ public class GameController
         GameData.currentCarType = 4;
         GameData.currentGunType = 4;
         GameData.currentRocketType = 4;
-        GameData.money += 0x493e0;
+        GameData.money += 300000;
         AddItems(10, 10, 10);
         GameData.saveAllData();
     }
 
     public static void CrazyGift()
     {
-        GameData.money += 0x186a0;
+        GameData.money += 100000;
         AddItems(10, 10, 10);
         GameData.saveAllData();
     }
@@ -473,7 +473,7 @@ public class GameController
         {
             for (int j = 0; j < dim1num; j++)
             {
-                PropertyData.rocketPropertyList[i, j].amounts = 0x7fffffff;
+                PropertyData.rocketPropertyList[i, j].amounts = int.MaxValue;
             }
         }
         GameData.saveAllData();
