@@ -192,7 +192,7 @@ public class GameController
 
     public static int getChapterIndex()
     {
-        return (missionIndex / 10);
+        return (missionIndex / CHAPTER_MISSION_AMOUNTS);
     }
 
     public static CarProperty getCurrentCarProperty()
@@ -218,7 +218,7 @@ public class GameController
         int num = 0;
         for (int i = 0; i <= missionIndex; i++)
         {
-            if (chapterMissionData[i] < 4)
+            if (chapterMissionData[i] < G_SCENE_AMOUNTS)
             {
                 num++;
             }
@@ -237,7 +237,7 @@ public class GameController
         int num = 0;
         for (int i = 0; i <= missionIndex; i++)
         {
-            if (chapterMissionData[i] >= 4)
+            if (chapterMissionData[i] >= G_SCENE_AMOUNTS)
             {
                 num++;
             }
@@ -326,22 +326,22 @@ public class GameController
 
     public static bool isMissionGunner(int mission)
     {
-        return (chapterMissionData[mission] < 4);
+        return (chapterMissionData[mission] < G_SCENE_AMOUNTS);
     }
 
     public static bool isRocketCarportUnlocked()
     {
-        return (GameData.unlockedMission >= 2);
+        return (GameData.unlockedMission >= RocketCarportUnlockedMission);
     }
 
     public static void loadCarportScene()
     {
-        nextLevel = 1;
+        nextLevel = SCENE_CARPORT;
         if (!isRocketCarportUnlocked())
         {
-            nextLevel = 0;
+            nextLevel = SCENE_MENU;
         }
-        UISwitcher.instance.loadScene(2);
+        UISwitcher.instance.loadScene(SCENE_LOADING);
     }
 
     public static void loadingSceneToNextScene()
@@ -351,55 +351,55 @@ public class GameController
 
     public static void loadMenuScene()
     {
-        nextLevel = 0;
-        UISwitcher.instance.loadScene(2);
+        nextLevel = SCENE_MENU;
+        UISwitcher.instance.loadScene(SCENE_LOADING);
     }
 
     public static void loadNextScene()
     {
         int level = Application.loadedLevel;
-        if ((level == 0) && isRocketCarportUnlocked())
+        if ((level == SCENE_MENU) && isRocketCarportUnlocked())
         {
-            nextLevel = 1;
+            nextLevel = SCENE_CARPORT;
         }
         else if (gameMode == GameMode.ORIGINAL)
         {
             int sceneIndex = chapterMissionData[missionIndex];
-            if (sceneIndex >= 4)
+            if (sceneIndex >= G_SCENE_AMOUNTS)
             {
-                H_SceneIndex = sceneIndex - 4;
-                nextLevel = 3;
+                H_SceneIndex = sceneIndex - G_SCENE_AMOUNTS;
+                nextLevel = SCENE_HIGH_WAY;
             }
             else
             {
                 G_SceneIndex = sceneIndex;
-                nextLevel = 4 + G_SceneIndex;
+                nextLevel = SCENE_GUNNER_START + G_SceneIndex;
             }
         }
         else if (gameMode == GameMode.ENDLESS_G_H)
         {
-            if (level >= 4)
+            if (level >= SCENE_GUNNER_START)
             {
-                H_SceneIndex = UnityEngine.Random.Range(0, 4);
-                nextLevel = 3;
+                H_SceneIndex = UnityEngine.Random.Range(0, H_SCENE_AMOUNTS);
+                nextLevel = SCENE_HIGH_WAY;
             }
             else
             {
-                G_SceneIndex = UnityEngine.Random.Range(0, 4);
-                nextLevel = 4 + G_SceneIndex;
+                G_SceneIndex = UnityEngine.Random.Range(0, G_SCENE_AMOUNTS);
+                nextLevel = SCENE_GUNNER_START + G_SceneIndex;
             }
         }
         else if (gameMode == GameMode.ENDLESS_G)
         {
-            G_SceneIndex = UnityEngine.Random.Range(0, 4);
-            nextLevel = 4 + G_SceneIndex;
+            G_SceneIndex = UnityEngine.Random.Range(0, G_SCENE_AMOUNTS);
+            nextLevel = SCENE_GUNNER_START + G_SceneIndex;
         }
         else if (gameMode == GameMode.ENDLESS_H)
         {
-            H_SceneIndex = UnityEngine.Random.Range(0, 4);
-            nextLevel = 3;
+            H_SceneIndex = UnityEngine.Random.Range(0, H_SCENE_AMOUNTS);
+            nextLevel = SCENE_HIGH_WAY;
         }
-        UISwitcher.instance.loadScene(2);
+        UISwitcher.instance.loadScene(SCENE_LOADING);
         Platform.instance.CloseBanner();
     }
 
@@ -452,9 +452,9 @@ public class GameController
     {
         for (int i = 0; i < carLevelList.GetLength(0); i++)
         {
-            carLevelList[i, 0] = 5;
-            carLevelList[i, 1] = 5;
-            carLevelList[i, 2] = 5;
+            carLevelList[i, 0] = MAX_LV_ITEM;
+            carLevelList[i, 1] = MAX_LV_ITEM;
+            carLevelList[i, 2] = MAX_LV_ITEM;
         }
         GameData.saveAllData();
     }
@@ -485,7 +485,7 @@ public class GameController
         {
             for (int j = 0; j < gunLevelList.GetLength(1); j++)
             {
-                gunLevelList[i, j] = 5;
+                gunLevelList[i, j] = MAX_LV_ITEM;
             }
         }
         GameData.saveAllData();
@@ -497,7 +497,7 @@ public class GameController
         {
             for (int j = 0; j < rocketLevelList.GetLength(1); j++)
             {
-                rocketLevelList[i, j] = 5;
+                rocketLevelList[i, j] = MAX_LV_ITEM;
             }
         }
         GameData.saveAllData();
@@ -522,9 +522,9 @@ public class GameController
         {
             endGameUnlockHint = endGameUnlockHint_Car;
         }
-        else if ((currentUnlockMission % 10) == 0)
+        else if ((currentUnlockMission % CHAPTER_MISSION_AMOUNTS) == 0)
         {
-            int level = currentUnlockMission / 10;
+            int level = currentUnlockMission / CHAPTER_MISSION_AMOUNTS;
             endGameUnlockHint = "LEVEL " + level + " Complete!";
         }
     }

@@ -180,9 +180,9 @@ public class UIChapter : UIBase
                     // Only the first mission of a chapter (index a multiple of ten) that is also
                     // the newest unlocked one is gated by stars. For example, mission index 20
                     // maps to chapter 2 and needs chapterUnlockNeedStarCount[2] stars.
-                    if (i == GameController.getUnlockedMission() && i % 10 == 0)
+                    if (i == GameController.getUnlockedMission() && i % GameController.CHAPTER_MISSION_AMOUNTS == 0)
                     {
-                        int tranlateChapter = i / 10;
+                        int tranlateChapter = i / GameController.CHAPTER_MISSION_AMOUNTS;
                         if (starCount < GameController.chapterUnlockNeedStarCount[tranlateChapter])
                         {
                             showStarHint(GameController.chapterUnlockNeedStarCount[tranlateChapter]);

@@ -31,7 +31,7 @@ public class UIChapterGetter : MonoBehaviour
 	{
         // Page i sits at x = i*1280, so page 3 is at 3840. The coming-soon panel goes one page
         // past the last one, at 8*1280 = 10240.
-        holders = new UIChapterItemsHolder[8];
+        holders = new UIChapterItemsHolder[GameController.CHAPTER_AMOUNTS];
         holders[0] = chapterOne;
         for (int i = 1; i < holders.Length; i++)
         {

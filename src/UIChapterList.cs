@@ -29,7 +29,7 @@ public class UIChapterList : MonoInstance<UIChapterList>
             return false;
         }
         this.startPos = this.transformRoot.localPosition.x;
-        this.endPos = this.startPos + 1280f;
+        this.endPos = this.startPos + SPACE;
         this.isMoving = true;
         this.timeFlag = 0f;
         return true;
@@ -42,12 +42,12 @@ public class UIChapterList : MonoInstance<UIChapterList>
             return false;
         }
         // The right end is -(chapterCount-1)*1280; with 9 chapters that is -10240.
-        if (this.transformRoot.localPosition.x < -(this.chapterCount - 1) * 1280 + 0.001f)
+        if (this.transformRoot.localPosition.x < -(this.chapterCount - 1) * SPACE + 0.001f)
         {
             return false;
         }
         this.startPos = this.transformRoot.localPosition.x;
-        this.endPos = this.startPos - 1280f;
+        this.endPos = this.startPos - SPACE;
         this.isMoving = true;
         this.timeFlag = 0f;
         return true;
@@ -55,7 +55,7 @@ public class UIChapterList : MonoInstance<UIChapterList>
 
     public void showChapter(int index)
     {
-        this.transformRoot.localPosition = new Vector3((float) (-(index * 1280)), 0f, 0f);
+        this.transformRoot.localPosition = new Vector3(-(index * SPACE), 0f, 0f);
     }
 
     private void Start()

@@ -93,7 +93,7 @@ public class UIDailyBonus : UIBase
         // The current day takes the special container at its position, so the later slots use the
         // container one index lower. With today at index 2, slot 3 shows container 2 labelled
         // "Day4".
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameController.DAILY_BONUS_CICLE; i++)
         {
             if (i < dailyBonusIndex)
             {
