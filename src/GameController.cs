@@ -6,7 +6,7 @@ public class GameController
     public const int CHAPTER_AMOUNTS = 8;
     public const int CHAPTER_MISSION_AMOUNTS = 10;
     public const int MAX_LV_ITEM = 5;
-    public const int DAILY_BONUS_CICLE = 5;
+    public const int DAILY_BONUS_CYCLE = 5;
     public const int G_SCENE_AMOUNTS = 4;
     public const int H_SCENE_AMOUNTS = 4;
     public const int LIMITED_TIME_OFFER_AMOUNTS = 1;
@@ -124,7 +124,7 @@ public class GameController
         }
     }
 
-    public static void checkShoShowRateDialog(int mission)
+    public static void checkShowRateDialog(int mission)
     {
         willAutoShowRateDialog = false;
         for (int i = 0; i < rateHintMissionList.Length; i++)
@@ -162,7 +162,7 @@ public class GameController
         currentMission = missionIndex;
         endGameUnlockHint = string.Empty;
         checkShowLimitedTimeOffer(missionIndex);
-        checkShoShowRateDialog(missionIndex);
+        checkShowRateDialog(missionIndex);
         if (GameData.unlockedMission == missionIndex)
         {
             Platform.flurryEvent_onUnlockMission(GameData.unlockedMission, (int) GameQuality.qualityLevel);
@@ -184,7 +184,7 @@ public class GameController
         return missionIndex;
     }
 
-    public static CarProperty getCarPorperty(int carIndex)
+    public static CarProperty getCarProperty(int carIndex)
     {
         int[] carLv = MathHelper.get2DArrayLine<int>(carLevelList, carIndex);
         return PropertyData.getAllCarProperty(carIndex, carLv);
@@ -215,15 +215,15 @@ public class GameController
 
     public static int getGunnerLevelIndex()
     {
-        int num = 0;
+        int gunnerCount = 0;
         for (int i = 0; i <= missionIndex; i++)
         {
             if (chapterMissionData[i] < G_SCENE_AMOUNTS)
             {
-                num++;
+                gunnerCount++;
             }
         }
-        return (num - 1);
+        return (gunnerCount - 1);
     }
 
     public static WeaponProperty getGunProperty(int gunIndex)
@@ -234,15 +234,15 @@ public class GameController
 
     public static int getHighwayLevelIndex()
     {
-        int num = 0;
+        int highwayCount = 0;
         for (int i = 0; i <= missionIndex; i++)
         {
             if (chapterMissionData[i] >= G_SCENE_AMOUNTS)
             {
-                num++;
+                highwayCount++;
             }
         }
-        return (num - 1);
+        return (highwayCount - 1);
     }
 
     public static int getMissionStar(int _missionIndex)
@@ -314,7 +314,7 @@ public class GameController
         return false;
     }
 
-    public static bool isFinnalMission()
+    public static bool isFinalMission()
     {
         return (currentMission >= 79);
     }

@@ -23,7 +23,7 @@ public class Platform : MonoBehaviour {
 
     private static bool isInit = false;
 
-    public static float lanuchWaitTime;
+    public static float launchWaitTime;
 
     private static float limitedStartTime;
 
@@ -264,7 +264,7 @@ public class Platform : MonoBehaviour {
     {
         if (UIExitGameDialog.instance != null)
         {
-            UIExitGameDialog.instance.onPlatfomFullScreenSmallClosed();
+            UIExitGameDialog.instance.onPlatformFullScreenSmallClosed();
         }
     }
 
@@ -326,7 +326,7 @@ public class Platform : MonoBehaviour {
         OnQuit();
     }
 
-    public static bool willShowFullScreenSamll()
+    public static bool willShowFullScreenSmall()
     {
         return isFullScreenSmallReady() && !getAdFree();
     }
@@ -367,7 +367,7 @@ public class Platform : MonoBehaviour {
         Debug.Log("save LTD");
     }
 
-    private static int internaleGetRemainLimitedTime()
+    private static int internalGetRemainLimitedTime()
     {
         return 5;
     }
@@ -387,17 +387,17 @@ public class Platform : MonoBehaviour {
         if (!isInit)
         {
             isInit = true;
-            lanuchWaitTime = 0;
+            launchWaitTime = 0;
 
-            Debug.Log("lanuchWaitTime:" + lanuchWaitTime);
+            Debug.Log("launchWaitTime:" + launchWaitTime);
 
-            if (lanuchWaitTime < 0.1f)
+            if (launchWaitTime < 0.1f)
             {
-                lanuchWaitTime = 0.1f;
+                launchWaitTime = 0.1f;
             }
 
             limitedStartTime = Time.realtimeSinceStartup;
-            remainLimitedTime = internaleGetRemainLimitedTime();
+            remainLimitedTime = internalGetRemainLimitedTime();
             remainLimitedStartTime = remainLimitedTime;
 
             Debug.Log("remainLimitedTime:" + remainLimitedTime);

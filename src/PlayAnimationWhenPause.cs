@@ -4,11 +4,11 @@ using System.Collections.Generic;
 
 public class PlayAnimationWhenPause : MonoBehaviour {
 	
-	public delegate void AnimtionEndMethod (AnimationState anim);
+	public delegate void AnimationEndMethod (AnimationState anim);
 	private static PlayAnimationWhenPause _instance;
 	private List<AnimationState> animList = new List<AnimationState> ();
 	private List<float> animTimeFlagList = new List<float> ();
-	private List<AnimtionEndMethod> animEndDelegateList = new List<AnimtionEndMethod> ();
+	private List<AnimationEndMethod> animEndDelegateList = new List<AnimationEndMethod> ();
 	private float lastRealTime;
 	
 	public static PlayAnimationWhenPause instance {
@@ -43,7 +43,7 @@ public class PlayAnimationWhenPause : MonoBehaviour {
 		}
 	}
 	
-	public void playAnimation (AnimationState anim, AnimtionEndMethod method)
+	public void playAnimation (AnimationState anim, AnimationEndMethod method)
 	{
 		if (playAnimImp (anim)) {
 			animTimeFlagList.Add (anim.length - anim.time);
@@ -63,13 +63,13 @@ public class PlayAnimationWhenPause : MonoBehaviour {
 		}
 	}
 	
-	private void onAnimEnd (AnimationState anim, AnimtionEndMethod endMetod)
+	private void onAnimEnd (AnimationState anim, AnimationEndMethod endMethod)
 	{
 		anim.time = 0;
 		anim.enabled = false;
 		anim.weight = 0;
-		if (endMetod != null) {
-			endMetod (anim);		
+		if (endMethod != null) {
+			endMethod (anim);		
 		}
 	}
 	

@@ -27,7 +27,7 @@ public abstract class UIBase : MonoBehaviour
     public virtual void hide()
     {
         hideImp();
-        creator.desdroyUI();
+        creator.destroyUI();
         internalSetUIGetterNull();
     }
 

@@ -182,10 +182,10 @@ public class UIChapter : UIBase
                     // maps to chapter 2 and needs chapterUnlockNeedStarCount[2] stars.
                     if (i == GameController.getUnlockedMission() && i % GameController.CHAPTER_MISSION_AMOUNTS == 0)
                     {
-                        int tranlateChapter = i / GameController.CHAPTER_MISSION_AMOUNTS;
-                        if (starCount < GameController.chapterUnlockNeedStarCount[tranlateChapter])
+                        int chapter = i / GameController.CHAPTER_MISSION_AMOUNTS;
+                        if (starCount < GameController.chapterUnlockNeedStarCount[chapter])
                         {
-                            showStarHint(GameController.chapterUnlockNeedStarCount[tranlateChapter]);
+                            showStarHint(GameController.chapterUnlockNeedStarCount[chapter]);
                             break;
                         }
                     }

@@ -11,32 +11,32 @@ public class UICreator
     /// </summary>
     public GameObject createUI(Transform parent, string UIPrefabName)
     {
-        float realtimeSinceStartup = Time.realtimeSinceStartup;
+        float startTime = Time.realtimeSinceStartup;
         if (GameController.isLog)
         {
-            Debug.Log("resouce load start time:" + realtimeSinceStartup);
+            Debug.Log("resouce load start time:" + startTime);
         }
         UnityEngine.Object res = Resources.Load(UIPrefabName, typeof(GameObject));
         if (GameController.isLog)
         {
-            Debug.Log(string.Concat(new object[] { "resouce load end time:", Time.realtimeSinceStartup, " | time:", Time.realtimeSinceStartup - realtimeSinceStartup }));
+            Debug.Log(string.Concat(new object[] { "resouce load end time:", Time.realtimeSinceStartup, " | time:", Time.realtimeSinceStartup - startTime }));
         }
         if (res == null)
         {
             Debug.LogWarning("forget make a " + UIPrefabName + " prefab in Resources folder");
             return null;
         }
-        realtimeSinceStartup = Time.realtimeSinceStartup;
+        startTime = Time.realtimeSinceStartup;
         if (GameController.isLog)
         {
-            Debug.Log("Instantiate start time:" + realtimeSinceStartup);
+            Debug.Log("Instantiate start time:" + startTime);
         }
-        // Only the last created object is remembered, so desdroyUI destroys only that one.
+        // Only the last created object is remembered, so destroyUI destroys only that one.
         this.ojUI = UnityEngine.Object.Instantiate(res) as GameObject;
         this.ojUI.SetActiveRecursively(true);
         if (GameController.isLog)
         {
-            Debug.Log(string.Concat(new object[] { "Instantiate end time:", Time.realtimeSinceStartup, " | time:", Time.realtimeSinceStartup - realtimeSinceStartup }));
+            Debug.Log(string.Concat(new object[] { "Instantiate end time:", Time.realtimeSinceStartup, " | time:", Time.realtimeSinceStartup - startTime }));
         }
         if (this.ojUI != null)
         {
@@ -67,7 +67,7 @@ public class UICreator
     /// After destroying, unused assets are unloaded and a GC collection is forced to free the
     /// memory from the prefab load. Both can stall a frame.
     /// </summary>
-    public void desdroyUI()
+    public void destroyUI()
     {
         UnityEngine.Object.Destroy(this.ojUI);
         this.ojUI = null;

@@ -71,10 +71,10 @@ public class UIDailyBonus : UIBase
         }
     }
 
-    private void setBonusDayPos(Transform posHolder, GameObject ojDayContanier)
+    private void setBonusDayPos(Transform posHolder, GameObject ojDayContainer)
     {
-        ojDayContanier.transform.parent = posHolder;
-        ojDayContanier.transform.localPosition = Vector3.zero;
+        ojDayContainer.transform.parent = posHolder;
+        ojDayContainer.transform.localPosition = Vector3.zero;
     }
 
     public override void show()
@@ -93,7 +93,7 @@ public class UIDailyBonus : UIBase
         // The current day takes the special container at its position, so the later slots use the
         // container one index lower. With today at index 2, slot 3 shows container 2 labelled
         // "Day4".
-        for (int i = 0; i < GameController.DAILY_BONUS_CICLE; i++)
+        for (int i = 0; i < GameController.DAILY_BONUS_CYCLE; i++)
         {
             if (i < dailyBonusIndex)
             {

@@ -73,9 +73,9 @@ public class UIExitGameDialog : UIDialogBase
     /// When the ad closes while the dialog is still shown, the dialog switches to the no-ads
     /// layout.
     /// </summary>
-    public void onPlatfomFullScreenSmallClosed()
+    public void onPlatformFullScreenSmallClosed()
     {
-        Debug.Log("onPlatfomFullScreenSmallClosed");
+        Debug.Log("onPlatformFullScreenSmallClosed");
         if (this.uiGetter != null && this.uiGetter.gameObject.active)
         {
             this.updateView(false);
@@ -94,8 +94,8 @@ public class UIExitGameDialog : UIDialogBase
     {
         base.show();
         // The layout is chosen once when the dialog opens; later changes arrive through
-        // onPlatfomFullScreenSmallClosed.
-        updateView(Platform.willShowFullScreenSamll());
+        // onPlatformFullScreenSmallClosed.
+        updateView(Platform.willShowFullScreenSmall());
     }
 
     private void updateView(bool isShowAds)

@@ -50,7 +50,7 @@ public class GameControllerTests : GameTest
         Assert.Equal(PropertyData.gunPropertyList[1, 0].fireRate, gun.fireRate);
         Assert.NotEqual(PropertyData.gunPropertyList[1, 0].damage, gun.damage);
         GameData.carLevelList[2, 1] = 4;
-        Assert.Equal(PropertyData.carPropertyList[2, 4].armor, GameController.getCarPorperty(2).armor);
+        Assert.Equal(PropertyData.carPropertyList[2, 4].armor, GameController.getCarProperty(2).armor);
         Assert.Equal(PropertyData.carPropertyList[0, 0].armor, GameController.getCurrentCarProperty().armor);
         GameData.rocketLevelList[2, 7] = 2;
         Assert.Equal(PropertyData.rocketPropertyList[2, 2].radius, GameController.getRocketProperty(GreatWeaponType.TESLA_COIL).radius);
@@ -60,7 +60,7 @@ public class GameControllerTests : GameTest
         GameController.UpgradeAllWeaponMaxLv();
         GameController.UpgradeAllRocketMaxAmounts();
         GameData.init();
-        Assert.Equal(PropertyData.carPropertyList[4, 5].speed, GameController.getCarPorperty(4).speed);
+        Assert.Equal(PropertyData.carPropertyList[4, 5].speed, GameController.getCarProperty(4).speed);
         Assert.Equal(PropertyData.gunPropertyList[1, 5].fireRate, GameController.getCurrentGunProperty().fireRate);
         Assert.Equal(PropertyData.rocketPropertyList[3, 5].range, GameController.getRocketProperty(3).range);
         Assert.Equal(int.MaxValue, GameController.getCurrentRocketProperty().amounts);
