@@ -161,8 +161,7 @@ public class Platform : MonoBehaviour {
 
     public static string GetProductInfo(string _product_id, string _price)
     {
-        string temp = _price;
-        return temp;
+        return _price;
     }
 
     public static int getBuyIdx(string _goods_id)

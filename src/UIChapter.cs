@@ -97,7 +97,7 @@ public class UIChapter : UIBase
         {
             UIHead.instance.refreshMoney(GameData.money);
         }
-        MonoInstance<AudioController>.instance.play(AudioType.GET_MONEY);
+        AudioController.instance.play(AudioType.GET_MONEY);
         // The cooldown is measured from this moment; Update then keeps the button dimmed until
         // IsCoolingDownOver returns true again.
         UnityAdsHelper.SetLastWatchTime();
@@ -137,13 +137,13 @@ public class UIChapter : UIBase
         }
         else if (bt == uiGetter.btBack)
         {
-            MonoInstance<UISwitcher>.instance.backToLastUI();
+            UISwitcher.instance.backToLastUI();
         }
         else if (bt == uiGetter.btLastChapter)
         {
             // The page counter only changes when the list accepts the move, so clicks during a
             // slide or at either end leave currentChapter alone.
-            if (MonoInstance<UIChapterList>.instance.move2last())
+            if (UIChapterList.instance.move2last())
             {
                 currentChapter--;
                 this.refreshChapterTxt();
@@ -152,7 +152,7 @@ public class UIChapter : UIBase
         }
         else if (bt == uiGetter.btNextChapter)
         {
-            if (MonoInstance<UIChapterList>.instance.move2next())
+            if (UIChapterList.instance.move2next())
             {
                 currentChapter++;
                 this.refreshChapterTxt();

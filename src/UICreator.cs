@@ -19,7 +19,7 @@ public class UICreator
         UnityEngine.Object res = Resources.Load(UIPrefabName, typeof(GameObject));
         if (GameController.isLog)
         {
-            Debug.Log(string.Concat(new object[] { "resouce load end time:", Time.realtimeSinceStartup, " | time:", Time.realtimeSinceStartup - startTime }));
+            Debug.Log("resouce load end time:" + Time.realtimeSinceStartup + " | time:" + (Time.realtimeSinceStartup - startTime));
         }
         if (res == null)
         {
@@ -36,7 +36,7 @@ public class UICreator
         this.ojUI.SetActiveRecursively(true);
         if (GameController.isLog)
         {
-            Debug.Log(string.Concat(new object[] { "Instantiate end time:", Time.realtimeSinceStartup, " | time:", Time.realtimeSinceStartup - startTime }));
+            Debug.Log("Instantiate end time:" + Time.realtimeSinceStartup + " | time:" + (Time.realtimeSinceStartup - startTime));
         }
         if (this.ojUI != null)
         {

@@ -54,8 +54,8 @@ public class UIDailyBonus : UIBase
         Platform.instance.lastClaimedDailyBonusDayNumber = Platform.instance.nextBonusDayNumber;
         Platform.instance.nextBonusDate = System.DateTime.Now.AddDays(1);
 
-        MonoInstance<UISwitcher>.instance.backToLastUI();
-        MonoInstance<AudioController>.instance.play(AudioType.GET_MONEY);
+        UISwitcher.instance.backToLastUI();
+        AudioController.instance.play(AudioType.GET_MONEY);
         // Reads dailyBonusIndex as set by show(), so the claim assumes show() ran first.
         GameData.money += GameController.dailyBonusMoneyList[this.dailyBonusIndex];
         UIHead.instance.refreshMoney(GameData.money);

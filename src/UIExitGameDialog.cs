@@ -53,7 +53,7 @@ public class UIExitGameDialog : UIDialogBase
         }
         else if (bt == uiGetter.btCancel)
         {
-            MonoInstance<UISwitcher>.instance.backToLastUI();
+            UISwitcher.instance.backToLastUI();
         }
         else if (bt == uiGetter.btMoregames)
         {
